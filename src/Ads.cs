@@ -6,8 +6,8 @@ using GoogleMobileAds.Api;
 public class Ads : MonoBehaviour
 {
     public static Ads ads;
-    public static string BANNERID = AdsIds.admobBannerId;
-    public static string INTERSID = AdsIds.admobFullId;
+    public static string BANNERID => AdsIds.admobBannerId;
+    public static string INTERSID => AdsIds.admobFullId;
     public static BannerView _bannerView;
     private static InterstitialAd interstitial, interstitial2, interstitial0;
     public static bool bFirst = true;
@@ -44,6 +44,7 @@ public class Ads : MonoBehaviour
     }
     public void loadAdMobInterstitial()
     {
+        interstitial?.Destroy();
         interstitial = new InterstitialAd(INTERSID);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
@@ -212,6 +213,7 @@ public class Ads : MonoBehaviour
         {
             // With nothing loaded, starts a request in interstitial0 and shows Unity Ads instead.
             // False means no AdMob ad was shown.
+            interstitial0?.Destroy();
             interstitial0 = new InterstitialAd(INTERSID);
             AdRequest request = new AdRequest.Builder().Build();
             interstitial0.LoadAd(request);

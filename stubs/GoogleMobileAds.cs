@@ -31,6 +31,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { Debug.Log("AdMob interstitial request " + adUnitId); MainThread.Post(Deliver); }
         public bool IsLoaded() => loaded;
         public void Show() { Debug.Log("AdMob interstitial show " + adUnitId); loaded = false; }
+        public void Destroy() => OnAdLoaded = null;
 
         void Deliver()
         {

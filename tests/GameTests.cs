@@ -169,7 +169,7 @@ public class GameTests
             foreach (string file in Directory.GetFiles(data)) File.Delete(file);
             int games = list.games.Count;
             Player.Run("load Menu");
-            Assert.Equal((0, 3, "wl-admob-banner-3", "wl-unity-3", "(120, 40)", "(60, 60)"), (AdsWL.ret, list.id, AdsIds.admobBannerId, AdsIds.unityId, list.menuShowPos.ToString(), list.exitShowPos.ToString()));
+            Assert.Equal((0, 3, "wl-admob-banner-3", "wl-admob-full-3", "wl-unity-3", "(120, 40)", "(60, 60)"), (AdsWL.ret, list.id, Ads.BANNERID, Ads.INTERSID, AdsIds.unityId, list.menuShowPos.ToString(), list.exitShowPos.ToString()));
             Assert.Equal((games + 2, "com.example.parkinggame2"), (list.games.Count, list.games[^1].package));
             Assert.All(new[] { "WL.wat", "parkinggame1.png", "parkinggame2.png" }, file => Assert.True(File.Exists(Path.Combine(data, file))));
             Player.Run("load Menu");
