@@ -79,7 +79,7 @@ public class AdsWL {
 
 			if(rmd.rc==0){
 				string dataXml = rmd.data.ToString();
-				ParseWeaponsXml(dataXml);
+				ParseWLXml(dataXml);
 				FileManager fileM = new FileManager();
 				fileM.SaveNativeFile(System.Text.Encoding.Default.GetBytes(dataXml),fileM.PathForFile("WL.wat"));
 
@@ -94,7 +94,7 @@ public class AdsWL {
 	public static GameWLManager gameWLManager = new GameWLManager();
 	public static bool bUpdateImageToBtn = false;
 	
-	public void ParseWeaponsXml(string text)
+	public void ParseWLXml(string text)
 	{
 		XmlDocument doc = new XmlDocument();
 		doc.XmlResolver = null;

@@ -190,7 +190,7 @@ public class GameTests
     {
         GameWLManager list = AdsWL.gameWLManager;
         Vector2 menu = list.menuShowPos;
-        new AdsWL().ParseWeaponsXml("<game><id>9</id><MenuShowPos>x, 7</MenuShowPos><color>red</color><PlayShowPos>4, 5</PlayShowPos><ads><ad><shade>1</shade><showcount>6</showcount></ad></ads></game>");
+        new AdsWL().ParseWLXml("<game><id>9</id><MenuShowPos>x, 7</MenuShowPos><color>red</color><PlayShowPos>4, 5</PlayShowPos><ads><ad><shade>1</shade><showcount>6</showcount></ad></ads></game>");
         Assert.Equal((9, menu, "(4, 5)", 6), (list.id, list.menuShowPos, list.playShowPos.ToString(), list.games[^1].showcount));
     }
 }
