@@ -13,7 +13,7 @@ public class AdsWL {
 	public const string Server = "http://wl-service.example/game/gameWL";
 	public static bool bTest = false;
 	public static string session = null;
-	private void Reset2(){
+	private void ResetRet(){
 		ret = -1;
 	}
 	public static int ret = -1;
@@ -37,7 +37,7 @@ public class AdsWL {
 
 	public IEnumerator getAds(){
 		
-		Reset2();
+		ResetRet();
 		
 		Hashtable postData = new Hashtable();
 		postData["ServerVersion"] = "1";
