@@ -17,7 +17,7 @@ public class ItemManager : MonoBehaviour
         playTime += Time.deltaTime;
     }
 
-    public string ReadCurrentTIme()
+    public string ReadCurrentTime()
     {
         return FormatTime(playTime);
     }

@@ -20,7 +20,7 @@ public class PassLevelPanel : PanelBase
         // The stored index is zero-based; it is shown one-based.
         CurrLevelText.text = string.Format("Level : {0}", GameLastingData.LastSelLevelIdx + 1);
 
-        CurrSceneLevelTime.text = ItemManager.Instance.ReadCurrentTIme();
+        CurrSceneLevelTime.text = ItemManager.Instance.ReadCurrentTime();
         // Integer division drops the remainder: a score of 57 gives 5 coins.
         CurrGetCoin.text = string.Format("{0}", GameLastingData.CurrSceneLevelScore / 10);
         CurrLevelTotalScore.text = string.Format("{0}", GameLastingData.CurrSceneLevelScore);

@@ -109,7 +109,7 @@ public class GameTests
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("Leaderboard scene2: 5\n", Out(() => Player.Run("btnRank")));
         Player.Run("btnRetry");
-        Assert.Equal((1f, "Level", "00:00"), (Time.timeScale, SceneManager.GetActiveScene().name, ItemManager.Instance.ReadCurrentTIme()));
+        Assert.Equal((1f, "Level", "00:00"), (Time.timeScale, SceneManager.GetActiveScene().name, ItemManager.Instance.ReadCurrentTime()));
         Player.Run("wait 70");
         Assert.Contains("CurrSceneLevelBestTime: 01:05", Out(() => Player.Run("pass 12")));
         Player.Run("btnExit");
