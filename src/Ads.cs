@@ -40,7 +40,7 @@ public class Ads : MonoBehaviour
             AdRequest request = new AdRequest.Builder().Build();
             _bannerView.LoadAd(request);
         }
-        catch (System.Exception e) { }
+        catch (Exception e) { }
     }
     public void loadAdMobInterstitial()
     {

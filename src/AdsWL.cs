@@ -81,7 +81,7 @@ public class AdsWL {
 				string dataXml = rmd.data.ToString();
 				ParseWLXml(dataXml);
 				FileManager fileM = new FileManager();
-				fileM.SaveNativeFile(System.Text.Encoding.Default.GetBytes(dataXml),fileM.PathForFile("WL.wat"));
+				fileM.SaveNativeFile(Encoding.Default.GetBytes(dataXml),fileM.PathForFile("WL.wat"));
 
 				WLTAds.wltAds.DownloadImg();
 			}
