@@ -137,9 +137,9 @@ namespace UnityEngine
         {
             deltaTime = seconds * timeScale;
             List<MonoBehaviour> Live() => Object.FindObjectsOfType<MonoBehaviour>().ToList();
-            for (var fresh = Live().FindAll(m => !m.started); fresh.Count > 0; fresh = Live().FindAll(m => !m.started))
+            for (List<MonoBehaviour> fresh; (fresh = Live().FindAll(m => !m.started)).Count > 0;)
                 foreach (MonoBehaviour m in fresh)
-                    if (!m.started && m.gameObject.activeInHierarchy) { m.started = true; m.Call("Start"); }
+                    if (m.gameObject.activeInHierarchy) { m.started = true; m.Call("Start"); }
             foreach (MonoBehaviour m in Live()) if (m.gameObject.activeInHierarchy) m.Call("Update");
         }
     }
