@@ -52,6 +52,7 @@ public class Ads : MonoBehaviour
     }
     public void loadAdMobInterstitial2()
     {
+        interstitial2?.Destroy();
         interstitial2 = new InterstitialAd(INTERSID);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial2.LoadAd(request);
